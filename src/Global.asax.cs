@@ -1,0 +1,16 @@
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+
+namespace pririvex
+{
+    public class MvcApplication : System.Web.HttpApplication
+    {
+        protected void Application_Start()
+        {
+            AreaRegistration.RegisterAllAreas();
+            RouteConfig.RegisterRoutes(RouteTable.Routes);
+
+        }
+    }
+}
