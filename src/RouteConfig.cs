@@ -14,7 +14,7 @@ namespace pririvex
             routes.MapRoute(
                 name: "Default",
                 url: "{controller}/{action}/{id}",
-                defaults: new { controller = "paymentRequest", action = "paymentRuest", id = UrlParameter.Optional }
+                defaults: new { controller = "paymentRequest", action = "paymentRequest", id = UrlParameter.Optional }
             );
         }
     }

@@ -1,0 +1,1 @@
+<%@ Application Inherits="pririvex.MvcApplication" Language="C#" %>
