@@ -1,6 +1,6 @@
 /*
  * Stand-in for SQL Server, which can't be had here: a small TDS 7.4 listener on this machine
- * (127.0.0.1, port 1433 or the first argument) that speaks as much of the protocol as Mono's
+ * (127.0.0.1, port 1433, where RazorPayin points) that speaks as much of the protocol as Mono's
  * SqlClient needs for the site's two stored procedures, as src/App_Data/schema.sql defines them.
  * Clientdata stores a row from its parameters; Clientstransactiondetails returns every stored row.
  * Rows live in memory while it runs.
@@ -19,9 +19,9 @@ class SqlServer
     static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
     static readonly List<Dictionary<string, string>> Rows = new List<Dictionary<string, string>>();
 
-    static void Main(string[] args)
+    static void Main()
     {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, args.Length > 0 ? int.Parse(args[0]) : 1433);
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 1433);
         listener.Start();
         while (true)
         {
@@ -156,22 +156,21 @@ class SqlServer
     {
         MemoryStream body = new MemoryStream();
         byte[] header = new byte[8];
+        type = 0;
         do
         {
             if (!Fill(stream, header))
             {
-                type = 0;
                 return null;
             }
             byte[] part = new byte[(header[2] << 8 | header[3]) - 8];
             if (!Fill(stream, part))
             {
-                type = 0;
                 return null;
             }
             body.Write(part, 0, part.Length);
+            type = header[0];
         } while ((header[1] & 1) == 0);
-        type = header[0];
         return body.ToArray();
     }
 
