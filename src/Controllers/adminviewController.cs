@@ -31,28 +31,21 @@ namespace pririvex.Controllers
             {
                 ViewBag.msg = "Payment Transaction Successful";
                 string orderid = Request.Form["razorpay_order_id"];
-                var amt = TempData["amt"];
-                string paymentid = ViewBag.payment;
 
-                string amt1 = amt.ToString();
-                var username = TempData["username"];
-                string username1 = username.ToString();
-                var emailid = TempData["emailid"];
-                string emailid1 = emailid.ToString();
-                var contact = TempData["mobileno"];
-                string contact1 = contact.ToString();
+                string amt = TempData["amt"].ToString();
+                string username = TempData["username"].ToString();
+                string emailid = TempData["emailid"].ToString();
+                string contact = TempData["mobileno"].ToString();
 
-                ViewBag.amt = amt1;
+                ViewBag.amt = amt;
 
 
-                var productname = TempData["Productname"];
-                string prodname = productname.ToString();
-                ViewBag.productname = prodname;
+                string productname = TempData["Productname"].ToString();
+                ViewBag.productname = productname;
 
-                ViewBag.username = username1;
+                ViewBag.username = username;
 
-                DateTime theDate = DateTime.Now;
-                string date = theDate.ToString("yyyy/ MM/ dd, hh: mm: ss");
+                string date = DateTime.Now.ToString("yyyy/ MM/ dd, hh: mm: ss");
 
 
                 string value = ConfigurationManager.ConnectionStrings["RazorPayin"].ConnectionString;
@@ -60,13 +53,13 @@ namespace pririvex.Controllers
                 command = new SqlCommand("Clientdata ", cnn);
                 command.CommandType = CommandType.StoredProcedure;
 
-                command.Parameters.Add(new SqlParameter("@UserName", username1));
-                command.Parameters.Add(new SqlParameter("@Emailid", emailid1));
-                command.Parameters.Add(new SqlParameter("@MobileNo", contact1));
+                command.Parameters.Add(new SqlParameter("@UserName", username));
+                command.Parameters.Add(new SqlParameter("@Emailid", emailid));
+                command.Parameters.Add(new SqlParameter("@MobileNo", contact));
                 command.Parameters.Add(new SqlParameter("@Oderid", orderid));
-                command.Parameters.Add(new SqlParameter("@Paymentid", paymentid));
-                command.Parameters.Add(new SqlParameter("@Amount", amt1));
-                command.Parameters.Add(new SqlParameter("@Productname", prodname));
+                command.Parameters.Add(new SqlParameter("@Paymentid", paymentId));
+                command.Parameters.Add(new SqlParameter("@Amount", amt));
+                command.Parameters.Add(new SqlParameter("@Productname", productname));
                 command.Parameters.Add(new SqlParameter("@Transferdate", date));
 
 
