@@ -12,7 +12,7 @@ namespace pririvex.Controllers
     {
         private SqlConnection cnn;
         private SqlCommand command;
-        private DataTable dsPwd;
+        private DataTable resultTable;
         private SqlDataAdapter dAdapter;
 
         public ActionResult Paymentdetails()

@@ -13,7 +13,7 @@ namespace pririvex.Controllers
     {
         private SqlConnection cnn;
         private SqlCommand command;
-        private DataTable dsPwd;
+        private DataTable resultTable;
         private SqlDataAdapter dAdapter;
 
         public ActionResult adminview(string paymentId)
@@ -63,10 +63,10 @@ namespace pririvex.Controllers
                 command.Parameters.Add(new SqlParameter("@Transferdate", date));
 
 
-                dsPwd = new DataTable();
+                resultTable = new DataTable();
                 cnn.Open();
                 dAdapter = new SqlDataAdapter(command);
-                dAdapter.Fill(dsPwd);
+                dAdapter.Fill(resultTable);
             }
 
 

@@ -21,7 +21,7 @@ namespace pririvex.Controllers
 
         SqlConnection cnn;
         SqlCommand command;
-        DataTable dsPwd = null;
+        DataTable resultTable = null;
         SqlDataAdapter dAdapter;
         string Username;
         string emaild;
