@@ -83,7 +83,7 @@ namespace pririvex.Controllers
             amt = ProductPrice(TempData.Peek("Productname") as string);
             if (amt == null)
             {
-                throw new HttpException(400, "Unknown product");
+                throw new HttpException((int)HttpStatusCode.BadRequest, "Unknown product");
             }
 
             Username = username;
